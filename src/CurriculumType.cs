@@ -1,0 +1,10 @@
+namespace SchoolProject
+{
+  /// <summary>
+  /// Only one curriculum exists.
+  /// </summary>
+  public enum CurriculumType
+  {
+    Math,
+  }
+}

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+namespace SchoolProject
+{
+    [Serializable]
+    public abstract class SaveData
+    {
+        public bool IsUnlocked;
+        [SerializeField] protected int grades;
+
+        public abstract string GetDictionaryID();
+        public abstract bool IsPassed();
+        public abstract void Pass(int _int1, int _int2);
+        public virtual float GetGPA() { return 0f; }
+        public virtual void Pass(PassMedal _passMedal, int _grade, int _answers) { }
+        public virtual PassMedal GetMedal() { return PassMedal.NotPassed; }
+        public virtual int GetAswers() { return 0; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SchoolProject
+{
+  using UnityEngine;
+  using UnityEngine.UI;
+
+  /// <summary>
+  /// Empty component with no behaviour.
+  /// </summary>
+  public class SettingsManager : MonoBehaviour
+  {
+
+  }
+}

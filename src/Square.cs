@@ -1,0 +1,10 @@
+namespace SchoolProject
+{
+    /// <summary>
+    /// Empty serializable type.
+    /// </summary>
+    [System.Serializable]
+    public class Square
+    {
+    }
+}
