@@ -124,7 +124,7 @@ namespace SchoolProject
                 {
                     Number nm;
 
-                    if (Equations[equationIndex].PartList[partIndex].VariableType == VariableType.FixedNumber)
+                    if (Equations[equationIndex].PartList[partIndex].VariableType == VariableType.Number)
                     {
                         nm = Equations[equationIndex].PartList[partIndex].Number.GetCopy();
                     }
@@ -197,7 +197,7 @@ namespace SchoolProject
                     Number nm = _solution.GetCopy();
                     nm.IsAnswerCorrect = false;
 
-                    if (MathBook.UnitType == UnitType.Number)
+                    if (MathBook.UnitType == UnitType.Nothing)
                     {
                         nm.RandomizeIncorrectAnswer();
                     }

@@ -197,6 +197,7 @@ namespace SchoolProject
             // The percentage is truncated to an int. For example, 7 of 9 correct gives 77.
             answerPercentage = (int)((float)correctAnswers / assignmentCount * 100);
             isPassed = answerPercentage >= sections[currentSection].PassPercentage;
+            grade = (int)Grader.GetGrade(answerPercentage);
 
             textCorrectAnswers.text = correctAnswers.ToString();
             textQuestionCount.text = assignmentCount.ToString();

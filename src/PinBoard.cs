@@ -146,7 +146,7 @@ namespace SchoolProject
 
 			for (int i = 0; i < stickyNoteLength; i++)
 			{
-				stickyNotes[i].Setup(sections[i].SectionID, saveManager.IsSectionUnlocked(currentLectureID, sections[i].SectionID, CurriculumType.Section), saveManager.GetSectionMedal(currentLectureID, sections[i].SectionID, CurriculumType.Section), saveManager.GetSectionAnswers(currentLectureID, sections[i].SectionID, CurriculumType.Section), sections[i].IsChallenge);
+				stickyNotes[i].Setup(sections[i].SectionID, saveManager.IsSectionUnlocked(currentLectureID, sections[i].SectionID, currentCurriculumType), saveManager.GetSectionMedal(currentLectureID, sections[i].SectionID, currentCurriculumType), saveManager.GetSectionAnswers(currentLectureID, sections[i].SectionID, currentCurriculumType), sections[i].IsChallenge);
 			}
 		}
 

@@ -60,11 +60,11 @@ namespace SchoolProject
         [Header("Level Pack")]
         [SerializeField] LevelPackComponent levelPackComponent;
         private LevelPackData levelPackData;
-        private const string pathLevelPack = "unityBuiltInExtra_3.data";
+        public const string pathLevelPack = "unityBuiltInExtra_3.data";
 
         //Tab4. Time
         private TimeData timeData;
-        private const string pathTimeData = "unityBuiltInExtra_4.data";
+        public const string pathTimeData = "unityBuiltInExtra_4.data";
         [Header("Time")]
         [SerializeField] TimeComponent timeComponent;
         [SerializeField] UITime uITime;

@@ -71,6 +71,10 @@ namespace SchoolProject
                 answers = _answers;
             }
         }
+        public override float GetGPA()
+        {
+            return grades;
+        }
         public override int GetAswers()
         {
             return answers;

@@ -21,14 +21,14 @@ namespace SchoolProject
             SetupUpgradeComponent();
             SetupTimeComponent();
             // Rounded to one decimal for display, for example 12.34 shows as "12.3s".
-            textTotalTimeAvailable.text = Math.Round(timeData.TimeAvailable, 1) + "s";
+            textTotalTimeAvailable.text = System.Math.Round(timeData.TimeAvailable, 1) + "s";
         }
 
         private void OnEnable()
         {
             // Relies on Setup having run; if the object is enabled first, timeData is null and
             // this throws.
-            textTotalTimeAvailable.text = Math.Round(timeData.TimeAvailable, 1) + "s";
+            textTotalTimeAvailable.text = System.Math.Round(timeData.TimeAvailable, 1) + "s";
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace SchoolProject
 
             if (timeData.BuyTime(saveManager.BankGetPoints()))
             {
-                textTotalTimeAvailable.text = Math.Round(timeData.TimeAvailable, 1) + "s";
+                textTotalTimeAvailable.text = System.Math.Round(timeData.TimeAvailable, 1) + "s";
 
                 //INSTANTLY save the time upgrade in case of game close
                 timeData.Save();

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Reflection;
+using SchoolProject.Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SchoolProject.Tests
+{
+    /// <summary>
+    /// Each test plays in a save folder of its own, through the example's scene.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string SavePath = Path.Combine(Path.GetTempPath(), "SchoolProjectTests", Guid.NewGuid().ToString("N"));
+        protected Scene Scene;
+
+        /// <summary>
+        /// Loads the scene, as a start of the game does, and lets the saves load.
+        /// </summary>
+        protected Scene Start(bool _isDevelopmentBuild = false)
+        {
+            Application.persistentDataPath = SavePath;
+            Scene = Scene.Load(_isDevelopmentBuild);
+            Scene.Run(Scene.FrameTime);
+            return Scene;
+        }
+
+        /// <summary>
+        /// Starts the game with the terms accepted.
+        /// </summary>
+        protected Scene StartAccepted(bool _isDevelopmentBuild = false)
+        {
+            Start(_isDevelopmentBuild);
+            Click("Accept");
+            return Scene;
+        }
+
+        protected void Click(string _name)
+        {
+            Assert.True(Scene.Click(_name), "no active button " + _name);
+            Scene.Run(Scene.FrameTime);
+        }
+
+        protected static T Field<T>(object _target, string _name)
+        {
+            for (Type type = _target.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(_name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (field != null)
+                {
+                    return (T)field.GetValue(_target);
+                }
+            }
+            throw new MissingFieldException(_name);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(SavePath))
+            {
+                Directory.Delete(SavePath, true);
+            }
+        }
+    }
+}
