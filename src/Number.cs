@@ -442,7 +442,7 @@ namespace SchoolProject
             float value = 0;
             if (IsWholeNumber())
             {
-                value = NumeratorValue;
+                value = NumeratorValue / DenominatorValue;
             }
             else if (IsMixedFraction && MixedValue != 0)
             {

@@ -44,6 +44,14 @@ namespace SchoolProject.Tests
             Scene.Run(Scene.FrameTime);
         }
 
+        /// <summary>
+        /// Lets the given seconds of game time pass.
+        /// </summary>
+        protected static void Wait(float _seconds)
+        {
+            Scene.Run(_seconds);
+        }
+
         protected static T Field<T>(object _target, string _name)
         {
             for (Type type = _target.GetType(); type != null; type = type.BaseType)
