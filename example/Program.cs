@@ -3,7 +3,6 @@
 // the game's own exit. After each command the active objects are printed with their texts.
 using System;
 using System.Globalization;
-using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +12,6 @@ public static class Program
 {
     public static void Main(string[] _args)
     {
-        Console.SetError(TextWriter.Null);
         Scene.Load(Array.IndexOf(_args, "--development") >= 0);
         Scene.Run(Scene.FrameTime);
         Print();
@@ -74,6 +72,10 @@ public static class Program
         else if (gameObject.GetComponent<Text>() != null)
         {
             line += ": " + gameObject.GetComponent<Text>().text;
+        }
+        if (gameObject.GetComponent<Image>() != null && gameObject.GetComponent<Image>().sprite != null)
+        {
+            line += " (" + gameObject.GetComponent<Image>().sprite.name + ")";
         }
         Console.WriteLine(line);
         for (int i = 0; i < _transform.childCount; i++)

@@ -193,7 +193,7 @@ namespace SchoolProject
                 text = "√" + text;
             }
 
-            return text;
+            return text + GetUnitText(_number.UnitType, _number.UnitLength, _number.UnitWeight, _number.UnitVolume);
         }
 
         private string GetOperationText(OperationType _operation)
@@ -231,6 +231,12 @@ namespace SchoolProject
             int numerator = _number.NumeratorValue;
             int denominator = _number.DenominatorValue;
 
+            // The mixed part is folded back first, so any value shows in the same form.
+            if (_number.IsMixedFraction)
+            {
+                numerator += _number.MixedValue * denominator;
+            }
+
             if (denominator < 0)
             {
                 numerator = -numerator;
@@ -238,21 +244,21 @@ namespace SchoolProject
             }
 
             string text;
-            if (_number.IsWholeNumber())
+            if (numerator % denominator == 0)
             {
                 text = GetValueText(numerator / denominator);
             }
-            else if (_number.IsMixedFraction && _number.MixedValue != 0)
+            else if (System.Math.Abs(numerator) > denominator)
             {
-                // The mixed value carries the sign, so the fraction behind it shows unsigned.
-                text = GetValueText(_number.MixedValue) + " " + GetValueText(System.Math.Abs(numerator)) + "/" + GetValueText(denominator);
+                // The whole part carries the sign, so the fraction behind it shows unsigned.
+                text = GetValueText(numerator / denominator) + " " + GetValueText(System.Math.Abs(numerator % denominator)) + "/" + GetValueText(denominator);
             }
             else
             {
                 text = GetValueText(numerator) + "/" + GetValueText(denominator);
             }
 
-            return text + GetUnitText();
+            return text + GetUnitText(MathBook.UnitType, MathBook.LengthConvertTo, MathBook.WeightConvertTo, MathBook.VolumeConvertTo);
         }
 
         /// <summary>
@@ -268,15 +274,16 @@ namespace SchoolProject
         }
 
         /// <summary>
-        /// Converter scales a result into the unit MathBook converts to, so that unit is shown.
+        /// A term shows its own unit; Converter scales a result into the unit MathBook converts to,
+        /// so a result shows that one.
         /// </summary>
-        private string GetUnitText()
+        private string GetUnitText(UnitType _unitType, UnitLength _length, UnitWeight _weight, UnitVolume _volume)
         {
-            switch (MathBook.UnitType)
+            switch (_unitType)
             {
-                case UnitType.Length: return " " + MathBook.LengthConvertTo;
-                case UnitType.Weight: return " " + MathBook.WeightConvertTo;
-                case UnitType.Volume: return MathBook.VolumeConvertTo == UnitVolume.CubicMeter ? " m³" : " " + MathBook.VolumeConvertTo;
+                case UnitType.Length: return " " + _length;
+                case UnitType.Weight: return " " + _weight;
+                case UnitType.Volume: return _volume == UnitVolume.CubicMeter ? " m³" : " " + _volume;
                 default: return string.Empty;
             }
         }

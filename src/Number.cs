@@ -115,8 +115,11 @@ namespace SchoolProject
         public Number GetCopy()
         {
             PreCalculateValue();
-            return new Number(originalValue, PrecalculatedValue, CalculateAsFraction, NumeratorValue, DenominatorValue, UseRoot, UsePower, 
+            Number copy = new Number(originalValue, PrecalculatedValue, CalculateAsFraction, NumeratorValue, DenominatorValue, UseRoot, UsePower, 
                 Root, Power, UnitType, UnitLength, UnitWeight, UnitVolume, CalculateAsMeasurement);
+            copy.MixedValue = MixedValue;
+            copy.IsMixedFraction = IsMixedFraction;
+            return copy;
         }
 
         public override void ResetRuntime()

@@ -512,6 +512,7 @@ namespace SchoolProject
                 // Answers and medals are added to the bank on every pass, including replays. The
                 // bank is not saved here.
                 bank.AddToBank(_correctAnswers, _medal);
+                UpdateBankUI();
             }
         }
         public bool IsSectionPassed(int _lectureID, int _sectionID, int _curriculumType)

@@ -15,6 +15,7 @@ namespace SchoolProject
         [SerializeField] private QuestionScript questionScript;
 
         private TimeData timeData;
+        private bool isSpending;
 
         public void Setup(TimeData _timeData)
         {
@@ -28,12 +29,18 @@ namespace SchoolProject
             if (timeData != null && exam.IsExamActive && timeData.TimeAvailable > 0)
             {
                 questionScript.SlowDownTime = slowPace;
-                // Spent time is saved by PinBoard.ExamFinished through SaveManager.SaveTime.
                 timeData.TimeAvailable = System.Math.Max(0f, timeData.TimeAvailable - Time.deltaTime);
+                isSpending = true;
             }
             else
             {
                 questionScript.SlowDownTime = normalPace;
+                // What an exam spent is saved once it ends, with a medal or without.
+                if (isSpending && !exam.IsExamActive)
+                {
+                    isSpending = false;
+                    timeData.Save();
+                }
             }
         }
     }

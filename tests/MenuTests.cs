@@ -124,12 +124,12 @@ namespace SchoolProject.Tests
             StartAccepted();
             Transform container = Scene.Find("FunctionsContainer").transform;
             Assert.InRange(container.childCount, 3, 5);
-            Vector3[] start = new Vector3[container.childCount];
+            HashSet<Vector2>[] positions = new HashSet<Vector2>[container.childCount];
             HashSet<string>[] texts = new HashSet<string>[container.childCount];
             HashSet<float>[] alphas = new HashSet<float>[container.childCount];
             for (int i = 0; i < container.childCount; i++)
             {
-                start[i] = container.GetChild(i).localPosition;
+                positions[i] = new HashSet<Vector2>();
                 texts[i] = new HashSet<string>();
                 alphas[i] = new HashSet<float>();
             }
@@ -141,13 +141,13 @@ namespace SchoolProject.Tests
                 {
                     texts[i].Add(container.GetChild(i).GetChild(0).GetComponent<Text>().text);
                     alphas[i].Add(container.GetChild(i).GetComponent<CanvasGroup>().alpha);
+                    positions[i].Add(container.GetChild(i).localPosition);
                 }
             }
 
             for (int i = 0; i < container.childCount; i++)
             {
-                Vector3 now = container.GetChild(i).localPosition;
-                Assert.True(now.x != start[i].x || now.y != start[i].y, "function " + i + " floats");
+                Assert.True(positions[i].Count > 3, "function " + i + " floats");
                 Assert.True(alphas[i].Count > 3, "function " + i + " fades");
             }
             Assert.Contains(texts, seen => seen.Count > 1);
