@@ -112,11 +112,9 @@ namespace UnityEngine
 
         public WWW(string _url)
         {
-            url = _url;
             text = File.ReadAllText(_url.StartsWith(filePrefix) ? _url.Substring(filePrefix.Length) : _url);
         }
 
-        public string url { get; }
         public string text { get; }
         public bool isDone { get { return true; } }
     }

@@ -31,10 +31,6 @@ namespace UnityEngine
             return new Vector2(_vector.x, _vector.y);
         }
 
-        public override string ToString()
-        {
-            return $"({x:0.##}, {y:0.##})";
-        }
     }
 
     public struct Vector3
@@ -66,10 +62,6 @@ namespace UnityEngine
             return new Vector3(_a.x + (_b.x - _a.x) * _t, _a.y + (_b.y - _a.y) * _t, _a.z + (_b.z - _a.z) * _t);
         }
 
-        public override string ToString()
-        {
-            return $"({x:0.##}, {y:0.##}, {z:0.##})";
-        }
     }
 
     public struct Color
@@ -98,10 +90,6 @@ namespace UnityEngine
             return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
         }
 
-        public override string ToString()
-        {
-            return $"RGBA({r:0.###}, {g:0.###}, {b:0.###}, {a:0.###})";
-        }
     }
 
     public static class Mathf
@@ -149,7 +137,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
+        private static readonly System.Random random = new System.Random();
 
         /// <summary>
         /// The maximum is excluded; an empty range gives the minimum.
@@ -165,11 +153,6 @@ namespace UnityEngine
         public static float Range(float _min, float _max)
         {
             return _min + (float)random.NextDouble() * (_max - _min);
-        }
-
-        public static void InitState(int _seed)
-        {
-            random = new System.Random(_seed);
         }
     }
 }
