@@ -30,7 +30,6 @@ namespace UnityEngine
         {
             return new Vector2(_vector.x, _vector.y);
         }
-
     }
 
     public struct Vector3
@@ -61,7 +60,6 @@ namespace UnityEngine
             _t = Mathf.Clamp01(_t);
             return new Vector3(_a.x + (_b.x - _a.x) * _t, _a.y + (_b.y - _a.y) * _t, _a.z + (_b.z - _a.z) * _t);
         }
-
     }
 
     public struct Color
@@ -89,7 +87,6 @@ namespace UnityEngine
             _t = Mathf.Clamp01(_t);
             return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
         }
-
     }
 
     public static class Mathf
