@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using SchoolProject.Example;
 using UnityEngine;
 using Xunit;
@@ -54,15 +53,7 @@ namespace SchoolProject.Tests
 
         protected static T Field<T>(object _target, string _name)
         {
-            for (Type type = _target.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(_name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (field != null)
-                {
-                    return (T)field.GetValue(_target);
-                }
-            }
-            throw new MissingFieldException(_name);
+            return (T)Scene.SerializedField(_target, _name).GetValue(_target);
         }
 
         public void Dispose()
