@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SchoolProject.Example;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -158,6 +159,11 @@ namespace SchoolProject.Tests
         public void EveryQuestionKindShowsItsRightAnswerAmongTheButtons()
         {
             StartAccepted(true);
+            Click("Shop");
+            Store.NextPaid = true;
+            Click("BuyLevelPack");
+            Wait(1.1f);
+            Click("ShopMenu");
             Click("Play");
             for (int page = 1; page <= 3; page++)
             {

@@ -1,6 +1,8 @@
+using System.IO;
 using SchoolProject.Example;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -84,9 +86,11 @@ namespace SchoolProject.Tests
         }
 
         [Fact]
-        public void TheLevelPackOpensTheLecturesPastTheFreeOnes()
+        public void TheLevelPackIsBoughtOnlyThroughAPaidStorePurchase()
         {
-            StartAccepted();
+            StartAccepted(true);
+            string save = Path.Combine(SavePath, SaveManager.pathLevelPack);
+            string unbought = File.ReadAllText(save);
             Click("Play");
             Click("PageNext");
             Assert.False(Scene.IsActive("LecturePackInfo"));
@@ -96,6 +100,20 @@ namespace SchoolProject.Tests
 
             Click("BoardMenu");
             Click("Shop");
+            Click("BuyLevelPack");
+            Scene.Run(1.1f);
+            Assert.True(Scene.IsActive("BuyLevelPack"));
+            Assert.Equal(unbought, File.ReadAllText(save));
+            Click("ShopMenu");
+            Click("Play");
+            Click("PageNext");
+            Click("PageNext");
+            Assert.Equal("2", Scene.TextOf("Lecture"));
+            Assert.True(Scene.IsActive("LecturePackInfo"));
+
+            Click("BoardMenu");
+            Click("Shop");
+            Store.NextPaid = true;
             Click("BuyLevelPack");
             Assert.True(Scene.IsActive("LevelPack"));
             Scene.Run(1.1f);

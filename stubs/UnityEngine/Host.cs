@@ -36,6 +36,7 @@ namespace UnityEngine
             Application.Reset();
             AudioListener.volume = 1f;
             Advertisements.Advertisement.Reset();
+            Purchasing.Store.Reset();
         }
 
         /// <summary>
