@@ -49,13 +49,13 @@ namespace SchoolProject
         }
         /// <summary>
         /// _type selects the class: 0 curriculum, 1 lecture, anything else section. Keys are
-        /// rebuilt from the parsed objects, so duplicate keys throw. An empty string still yields
-        /// one empty piece to parse.
+        /// rebuilt from the parsed objects, so duplicate keys throw. An empty string, saved from an
+        /// empty dictionary, yields no pieces.
         /// </summary>
         public Dictionary<string, SaveData> ParseJSONDictionary(string _json, int _type)
         {
             Dictionary<string, SaveData> dictionary = new Dictionary<string, SaveData>();
-            string[] sections = _json.Split(SAVE_SEPERATE_CHAR);
+            string[] sections = _json.Split(new[] { SAVE_SEPERATE_CHAR }, System.StringSplitOptions.RemoveEmptyEntries);
             int count = sections.Length;
             switch (_type)
             {

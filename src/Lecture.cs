@@ -37,13 +37,15 @@ namespace SchoolProject
 
         public override bool IsPassed()
         {
-            // Counts are compared, so repeated passes of one section can mark the lecture passed
-            // too early.
+            // Counts are compared; Pass records each section once.
             return sections.Count == sectionsPassed.Count;
         }
 
         public override void Pass(int _sectionID, int _grade)
         {
+            // A replayed section, such as a challenge, counts toward the lecture only once.
+            if (sectionsPassed.Contains(_sectionID))
+                return;
             sectionsPassed.Add(_sectionID);
             grades += _grade;
         }

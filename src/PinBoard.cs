@@ -180,8 +180,12 @@ namespace SchoolProject
 
 		public override void ExamFinished(bool _passed, float _answerPercentage, float _grade, int _correctAnswers, PassMedal _medal)
 		{
-			// SaveTime runs even when UnlockSection returned early without saving.
-			UnlockSection(_answerPercentage, _grade, _correctAnswers, _medal);
+			// SaveTime runs even when UnlockSection returned early without saving. A normal section
+			// below its pass percentage is not recorded; a challenge always is.
+			if (_passed || curriculum.Lectures[currentPageLectures].Sections[currentSection].IsChallenge)
+			{
+				UnlockSection(_answerPercentage, _grade, _correctAnswers, _medal);
+			}
 			saveManager.SaveTime();
 		}
 
@@ -208,9 +212,9 @@ namespace SchoolProject
 					saveManager.UnlockSection(currentPageLectures, currentSection + 1, currentCurriculumType);
 				}
 
-				// Fires when the section after this one is the lecture's last, e.g. 5 sections and
-				// currentSection 3 gives 5 - 1 == 3 + 1, so the next lecture's first section opens
-				// one step early.
+				// Fires when the section after this one is the lecture's last, its challenge, e.g. 5
+				// sections and currentSection 3 gives 5 - 1 == 3 + 1, so passing the last normal
+				// section opens the next lecture's first section.
 				if (curriculum.Lectures[currentPageLectures].Sections.Length - 1 == currentSection + 1 && !_isChallenge)
 				{
 					saveManager.UnlockSection(currentPageLectures + 1, 0, currentCurriculumType);

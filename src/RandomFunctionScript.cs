@@ -57,6 +57,7 @@ public class RandomFunctionScript : MonoBehaviour
         else
         {
             cg.alpha = 1;
+            progress = 1;
         }
     }
 

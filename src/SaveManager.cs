@@ -301,15 +301,24 @@ namespace SchoolProject
                 {
                     // This undoes the save format. The file text is Base64 of UTF-8 JSON wrapped
                     // in one padding character on each side, and Substring(1, Length-2) strips
-                    // those two characters. For example, a decoded "a{}a" becomes "{}".
-                    byte[] hi = Convert.FromBase64String(x.Value.text);
-                    string json = Encoding.UTF8.GetString(hi);
-                    json = json.Substring(1, json.Length - 2);
+                    // those two characters. For example, a decoded "a{}a" becomes "{}". A file
+                    // that cannot be decoded leaves the defaults built in Awake in place.
+                    string json = null;
+                    try
+                    {
+                        byte[] hi = Convert.FromBase64String(x.Value.text);
+                        json = Encoding.UTF8.GetString(hi);
+                        json = json.Substring(1, json.Length - 2);
+                    }
+                    catch (Exception _exception)
+                    {
+                        Debug.LogError("Unreadable save " + x.Key + ": " + _exception.Message);
+                    }
                     switch (x.Key)
                     {
                         case SaveType.Curriculum:
                             {
-                                Curriculums oldCurriculums = JsonUtility.FromJson<Curriculums>(json);
+                                Curriculums oldCurriculums = ReadSave(json, curriculums);
                                 // Loaded entries replace the defaults built in Awake wholesale.
                                 // Sections added to the assets after a save was written are
                                 // therefore not in these dictionaries.
@@ -320,13 +329,13 @@ namespace SchoolProject
                             }
                         case SaveType.Bank:
                             {
-                                bank = JsonUtility.FromJson<Bank>(json);
+                                bank = ReadSave(json, bank);
                                 UpdateBankUI();
                                 break;
                             }
                         case SaveType.Themes:
                             {
-                                themes = JsonUtility.FromJson<Themes>(json);
+                                themes = ReadSave(json, themes);
                                 // The Themes object is replaced by the file contents, so the
                                 // CurrentThemeID chosen in Awake is overwritten by the saved one.
                                 themesDictionary = themes.ParseJSONDictionary(themes);
@@ -335,26 +344,26 @@ namespace SchoolProject
                             }
                         case SaveType.Settings:
                             {
-                                settingsData = JsonUtility.FromJson<SettingsData>(json);
+                                settingsData = ReadSave(json, settingsData);
                                 uISettings.Setup(settingsData, this);
                                 break;
                             }
                         case SaveType.LevelPack:
                             {
-                                levelPackData = JsonUtility.FromJson<LevelPackData>(json);
+                                levelPackData = ReadSave(json, levelPackData);
                                 levelPackComponent.Setup(levelPackData);
                                 break;
                             }
                         case SaveType.TimeData:
                             {
-                                timeData = JsonUtility.FromJson<TimeData>(json);
+                                timeData = ReadSave(json, timeData);
                                 timeComponent.Setup(timeData);
                                 uITime.Setup(timeData, this);
                                 break;
                             }
                         case SaveType.GDPR:
                             {
-                                gdprData = JsonUtility.FromJson<GDPRData>(json);
+                                gdprData = ReadSave(json, gdprData);
                                 if (gdprData == null)
                                 {
                                     Debug.LogError("ERRRRRORROR");
@@ -366,9 +375,9 @@ namespace SchoolProject
                                 break;
                             }
                     }
-                    // An entry is removed only after its case has run, so an exception while
-                    // parsing leaves it pending and it is retried on the next frame.
+                    // An entry is removed only after its case has run.
                     currentlyLoading.Remove(x.Key);
+                    x.Value.Dispose();
                 }
             }
             if (currentlyLoading.Count == 0)
@@ -384,6 +393,29 @@ namespace SchoolProject
                 gDPRForm.Setup(gdprData);
                 adManager.Setup(gdprData);
             }
+        }
+        /// <summary>
+        /// Parses one save. A save that cannot be read, json null, empty or broken, leaves the
+        /// given defaults in place.
+        /// </summary>
+        private T ReadSave<T>(string _json, T _defaults)
+        {
+            if (_json != null)
+            {
+                try
+                {
+                    T save = JsonUtility.FromJson<T>(_json);
+                    if (save != null)
+                    {
+                        return save;
+                    }
+                }
+                catch (Exception _exception)
+                {
+                    Debug.LogError("Unreadable save " + typeof(T).Name + ": " + _exception.Message);
+                }
+            }
+            return _defaults;
         }
         /// <summary>
         /// This reports true only after every file has been parsed and removed from the pending

@@ -85,12 +85,16 @@ namespace SchoolProject
         }
         #endregion
 
-        private Equation GetArithmeticEquation(ArithmeticScr _arithmetic)
+        private Equation GetArithmeticEquation(ArithmeticScr _arithmetic, bool _isRangeOverridden = false)
         {
             // RandomMin and RandomMax are written into static MathBook state, so the last equation
-            // built decides the range seen by later readers.
-            MathBook.RandomMin = _arithmetic.RandomMin;
-            MathBook.RandomMax = _arithmetic.RandomMax;
+            // built decides the range seen by later readers. A comparison or ratio that overrides
+            // the range has written its own already.
+            if (!_isRangeOverridden)
+            {
+                MathBook.RandomMin = _arithmetic.RandomMin;
+                MathBook.RandomMax = _arithmetic.RandomMax;
+            }
 
             List<Part> parts = new List<Part>();
             for (int p = 0; p < _arithmetic.PartList.Count; p++)
@@ -159,32 +163,29 @@ namespace SchoolProject
         private List<Equation> GetCompareEquation(ComparisonScr _comparisonScr)
         {
             List<Equation> equations = new List<Equation>();
-            equations.Add(GetArithmeticEquation(_comparisonScr.AssignmentA));
-            equations.Add(GetArithmeticEquation(_comparisonScr.AssignmentB));
-
-            // The override is applied after both equations are built, so it does not change their
-            // ranges; it only leaves MathBook holding the comparison's range afterwards.
+            // The override is applied before both equations are built, so they draw from the
+            // comparison's range.
             if (_comparisonScr.OverrideArithmeticRandomMixMax)
             {
                 MathBook.RandomMin = _comparisonScr.RandomMin;
                 MathBook.RandomMax = _comparisonScr.RandomMax;
             }
+            equations.Add(GetArithmeticEquation(_comparisonScr.AssignmentA, _comparisonScr.OverrideArithmeticRandomMixMax));
+            equations.Add(GetArithmeticEquation(_comparisonScr.AssignmentB, _comparisonScr.OverrideArithmeticRandomMixMax));
 
             return equations;
         }
         private List<Equation> GetRatiosEquation(RatiosScr _ratiosScr)
         {
             List<Equation> equations = new List<Equation>();
-            for (int i = 0; i < _ratiosScr.Assignments.Count; i++)
-                equations.Add(GetArithmeticEquation(_ratiosScr.Assignments[i]));
-
-            // As with comparisons, this runs after every ratio equation is built and only affects
-            // what MathBook holds afterwards.
+            // As with comparisons, this runs before every ratio equation is built.
             if (_ratiosScr.OverrideArithmeticRandomMixMax)
             {
                 MathBook.RandomMin = _ratiosScr.RandomMin;
                 MathBook.RandomMax = _ratiosScr.RandomMax;
             }
+            for (int i = 0; i < _ratiosScr.Assignments.Count; i++)
+                equations.Add(GetArithmeticEquation(_ratiosScr.Assignments[i], _ratiosScr.OverrideArithmeticRandomMixMax));
             return equations;
         }
         

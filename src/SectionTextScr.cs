@@ -22,11 +22,13 @@ namespace SchoolProject
         }
 
         /// <summary>
-        /// Entries must be AssignmentScr or the cast throws. Looping does not reset the index here,
-        /// so a LoopAssignmentCount above the list size makes GetAssignments go out of range.
+        /// Entries must be AssignmentScr or the cast throws. In loop mode every call builds from the
+        /// first authored assignment, so the index only counts repetitions.
         /// </summary>
         public override Assignment GetAssignment(int _index)
         {
+            if (LoopAssignment)
+                _index = 0;
             AssignmentScr assignment = (AssignmentScr)Assignments[_index];
             Assignment a;
             // With OverrideQuestions on, every assignment shows the section's translated question

@@ -23,13 +23,18 @@ namespace SchoolProject
 
     private void Awake ()
     {
-      // Subscribed to a static event, so this component stays referenced after it is destroyed.
+      // Subscribed to a static event until OnDestroy unsubscribes it.
       EventManager.OnThemeChange += OnThemeChange;
       text = GetComponent<Text> ();
 
       // Asks the current theme holder to call ChangeTheme at once, so new text matches the active
       // theme.
       EventManager.RaiseOnTextGetTheme (this, new ThemeArgs (ChangeTheme));
+    }
+
+    private void OnDestroy ()
+    {
+      EventManager.OnThemeChange -= OnThemeChange;
     }
 
     private void OnThemeChange (object _sender, ThemeArgs _args)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using SchoolProject.Example;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -107,6 +108,37 @@ namespace SchoolProject.Tests
         }
 
         [Fact]
+        public void AMedalBelowTheSectionsPassPercentageIsNotRecorded()
+        {
+            StartAccepted();
+            SectionScr first = Scene.Curriculum.Lectures[0].Sections[0];
+            Scene.SerializedField(first, "passPercentage").SetValue(first, 80f);
+            Click("Play");
+            Click("Note1");
+            AnswerRight(3);
+            Click("Quit");
+
+            AssertEndScreen("3", "Bronze");
+            Click("ExamBoard");
+            Assert.True(Scene.IsActive("Note1Unlocked") && Scene.IsActive("Note2Locked"));
+            AssertBank("0 0 0 0");
+        }
+
+        [Fact]
+        public void AComparisonWithItsOwnRangeDrawsBothSidesFromIt()
+        {
+            StartAccepted(true);
+            ComparisonScr comparison = (ComparisonScr)Scene.Curriculum.Lectures[0].Sections[3].Assignments[0];
+            comparison.OverrideArithmeticRandomMixMax = true;
+            comparison.RandomMin = 20;
+            comparison.RandomMax = 30;
+            Click("Play");
+            Click("Note4");
+
+            Assert.All(Regex.Matches(Scene.TextOf("QuestionText"), @"\d+"), number => Assert.InRange(int.Parse(number.Value), 20, 29));
+        }
+
+        [Fact]
         public void QuittingWithTooManyMissesEarnsNothingAndOffersARestart()
         {
             StartAccepted();
@@ -153,6 +185,14 @@ namespace SchoolProject.Tests
             Assert.Equal("5", Scene.TextOf("Note5Answers"));
             AssertBank("9 0 1 1");
             Assert.True(Scene.IsActive("Note2Locked"));
+
+            // Five plays of the challenge count it once, so its lecture is not passed by them.
+            for (int play = 0; play < 3; play++)
+            {
+                Click(play == 0 ? "Note5" : "Restart");
+                AnswerRight(5);
+            }
+            Assert.False(Scene.SaveManager.IsLecturePassed(0, 0));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SchoolProject.Math;
 using Xunit;
 
@@ -123,6 +124,15 @@ namespace SchoolProject.Tests
             random.ResetRuntime();
             random.GetValue(false);
             Assert.NotSame(drawn, random.Numbers[0]);
+        }
+
+        [Fact]
+        public void RandomNumber_NeverDrawsZeroAndEndsWhenTheRangeHoldsOnlyZero()
+        {
+            Task<int> onlyZero = Task.Run(() => MathBook.GetRandomNumber(0, 1));
+
+            Assert.True(onlyZero.Wait(5000), "the draw never ends");
+            Assert.InRange(onlyZero.Result, 1, 2);
         }
 
         [Theory]

@@ -171,6 +171,11 @@ namespace SchoolProject.Tests
             Assert.Equal(new[] { "jedan", "dva", "tri" }, built.Answers);
             Assert.Equal(2, built.CorrectAnswerId);
             Assert.Equal("one", section.GetAssignment(0).Answers[0]);
+
+            // Looping repeats the authored assignments up to the loop count.
+            section.LoopAssignment = true;
+            section.LoopAssignmentCount = 3;
+            Assert.Equal(3, section.GetAssignments().Count);
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using CustomUtilities;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +24,23 @@ namespace SchoolProject.Tests
             Start();
             Assert.False(Scene.IsActive("PrivacyPanel"));
             Assert.True(Scene.IsActive("MainMenu"));
+        }
+
+        [Fact]
+        public void UnreadableSavesAndEmptyProgressStillOpenTheMainMenu()
+        {
+            StartAccepted();
+            File.WriteAllText(Path.Combine(SavePath, "unityBuiltInExtra_1.data"), "not a save");
+            File.WriteAllText(Path.Combine(SavePath, "unityBuiltInExtra_2.data"), string.Empty);
+            Curriculums noProgress = new Curriculums();
+            Dictionary<string, SaveData> none = new Dictionary<string, SaveData>();
+            noProgress.SetupForSaving(none, none, none);
+            SaveUtility.SaveData(SavePath, "unityBuiltInExtra_0.data", noProgress);
+
+            Start();
+            Assert.True(Scene.IsActive("MainMenu"));
+            Assert.Equal("0", Scene.TextOf("BankAnswers"));
+            Assert.False(Scene.SaveManager.IsSectionUnlocked(0, 0, 0));
         }
 
         [Fact]

@@ -21,6 +21,10 @@ namespace CustomUtilities
             // This creates any missing directories, and writes the item when the file does not
             // exist yet, before the actual save overwrites it.
             string jsons = GetCleanPath<T>(_basePath, _itemPath, _item);
+            if (jsons == string.Empty)
+            {
+                return false;
+            }
             CreateSave(jsons, _item);
             return true;
         }

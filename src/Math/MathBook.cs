@@ -352,14 +352,13 @@ namespace SchoolProject.Math
     }
 
     /// <summary>
-    /// The draw uses _min and _max, not RandomMin and RandomMax. Zero is redrawn, so a range
-    /// holding only 0 never ends.
+    /// Zero is redrawn, so a range that can draw only 0 is widened by two first.
     /// </summary>
     public static int GetRandomNumber (int _min, int _max)
     {
-      if (RandomMin == RandomMax)
+      if (_min == 0 && _max <= 1)
       {
-        RandomMax += 2;
+        _max += 2;
       }
 
       // The int overload excludes _max, so Range(1, 5) gives 1 to 4.

@@ -59,7 +59,7 @@ namespace UnityEngine
             {
                 if (dataPath == null)
                 {
-                    dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SchoolProject");
+                    dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "SchoolProject");
                 }
                 Directory.CreateDirectory(dataPath);
                 return dataPath;
@@ -106,7 +106,7 @@ namespace UnityEngine
         public static float volume = 1f;
     }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         private const string filePrefix = "file://";
 
@@ -117,5 +117,10 @@ namespace UnityEngine
 
         public string text { get; }
         public bool isDone { get { return true; } }
+
+        /// <summary>
+        /// The file is read whole when the request is made, so there is nothing left to release.
+        /// </summary>
+        public void Dispose() { }
     }
 }
