@@ -27,16 +27,14 @@ namespace SchoolProject
         public void Setup(Assignment _assignment)
         {
             // The cast throws InvalidCastException unless the assignment is an AssignmentMath.
-            AssignmentMath assignmentTemp = (AssignmentMath)_assignment;
-
-            equationPositioner.PositionAssignment(assignmentTemp);
+            equationPositioner.PositionAssignment((AssignmentMath)_assignment);
 
             correctAnswerID = _assignment.CorrectAnswerId;
         }
 
         public void SelectAnswer(int _selectedAnswerID)
         {
-            exam.AnswerQuestion(correctAnswerID == _selectedAnswerID ? true : false);
+            exam.AnswerQuestion(correctAnswerID == _selectedAnswerID);
         }
     }
 }

@@ -137,7 +137,7 @@ namespace SchoolProject
 
         private void SetUnitTypes()
         {
-            MathBook.UnitType = (UnitType)ResultUnitType;
+            MathBook.UnitType = ResultUnitType;
             // The multiplier is cleared on every call so a value from an earlier section cannot
             // carry over.
             MathBook.UnitMultipliedBy = 0;
