@@ -59,7 +59,7 @@ namespace SchoolProject
             int count = sections.Length;
             switch (_type)
             {
-                case 0:
+                case TypeDictionary.Curriculum:
                     for (int i = 0; i < count; i++)
                     {
                         Curriculum curriculum = (Curriculum)JsonUtility.FromJson(sections[i], typeof(Curriculum));
@@ -67,7 +67,7 @@ namespace SchoolProject
                     }
                     break;
 
-                case 1:
+                case TypeDictionary.Lecture:
                     for (int i = 0; i < count; i++)
                     {
                         Lecture lecture = (Lecture)JsonUtility.FromJson(sections[i], typeof(Lecture));

@@ -255,14 +255,13 @@ namespace SchoolProject
                 // Make sure that last number not multiplied/divided/root()
                 if (i == randomOperationMaxNumerator - 1)
                 {
-                    // Index 4 is forced on the last part and barred from every earlier part; the
-                    // existing comment treats it as the closing operation.
-                    random = 4;
+                    // Solve closes the last part and is barred from every earlier part.
+                    random = (int)OperationType.Solve;
                 }
 
                 if (i < randomOperationMaxNumerator - 1)
                 {
-                    while (random == 4)
+                    while (random == (int)OperationType.Solve)
                     {
                         random = Random.Range(0, System.Enum.GetNames(typeof(OperationType)).Length);
                     }
@@ -280,12 +279,12 @@ namespace SchoolProject
                 // Make sure that last number not multiplied/divided/root()
                 if (i == randomOperationMaxDenominator - 1)
                 {
-                    random = 4;
+                    random = (int)OperationType.Solve;
                 }
 
                 if (i < randomOperationMaxDenominator - 1)
                 {
-                    while (random == 4)
+                    while (random == (int)OperationType.Solve)
                     {
                         random = Random.Range(0, System.Enum.GetNames(typeof(OperationType)).Length);
                     }
