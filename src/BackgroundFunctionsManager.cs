@@ -65,8 +65,8 @@ public class BackgroundFunctionsManager : MonoBehaviour
 
             // A padding larger than half the container flips the range, and the positions then
             // fall outside the intended area.
-            float width1 = Random.Range(functionsContainerPadding, width - functionsContainerPadding);
-            float height1 = Random.Range(functionsContainerPadding, height - functionsContainerPadding);
+            float positionX = Random.Range(functionsContainerPadding, width - functionsContainerPadding);
+            float positionY = Random.Range(functionsContainerPadding, height - functionsContainerPadding);
 
             if (positions.Count > 0)
             {
@@ -74,40 +74,40 @@ public class BackgroundFunctionsManager : MonoBehaviour
                 {
                     // Each axis is nudged on its own, one spacing step per earlier point, with no
                     // recheck against points already passed, so overlaps can remain.
-                    if (positions[i].x - functionsDistance < width1
-                        && positions[i].x + functionsDistance > width1)
+                    if (positions[i].x - functionsDistance < positionX
+                        && positions[i].x + functionsDistance > positionX)
                     {
-                        if (positions[i].x - functionsDistance < width1
+                        if (positions[i].x - functionsDistance < positionX
                             ) //Location is "left" overlapping
                         {
-                            width1 += functionsDistance;
+                            positionX += functionsDistance;
                         }
                         // After the shift above this condition is usually still true, so the
                         // position often moves back to where it started.
-                        if (positions[i].x + functionsDistance > width1)
+                        if (positions[i].x + functionsDistance > positionX)
                         {
-                            width1 -= functionsDistance;
+                            positionX -= functionsDistance;
                         }
 
                     }
 
-                    if (positions[i].y - functionsDistance < height1
-                        && positions[i].y + functionsDistance > height1)
+                    if (positions[i].y - functionsDistance < positionY
+                        && positions[i].y + functionsDistance > positionY)
                     {
-                        if (positions[i].y - functionsDistance < height1
+                        if (positions[i].y - functionsDistance < positionY
                         ) //Location is "left" overlapping
                         {
-                            height1 += functionsDistance;
+                            positionY += functionsDistance;
                         }
-                        if (positions[i].y + functionsDistance > height1)
+                        if (positions[i].y + functionsDistance > positionY)
                         {
-                            height1 -= functionsDistance;
+                            positionY -= functionsDistance;
                         }
 
                     }
                 }
             }
-            positions.Add(new Vector2(width1, height1));
+            positions.Add(new Vector2(positionX, positionY));
         }
     }
 

@@ -195,19 +195,19 @@ namespace SchoolProject
 
 			int lectureID = curriculum.Lectures[currentPageLectures].LectureID;
 			int sectionID = curriculum.Lectures[currentPageLectures].Sections[currentSection].SectionID;
-			bool _isChallenge = curriculum.Lectures[currentPageLectures].Sections[currentSection].IsChallenge;
+			bool isChallenge = curriculum.Lectures[currentPageLectures].Sections[currentSection].IsChallenge;
 
 			// Parsed as (not passed && not challenge) || challenge: challenge sections are always
 			// re-recorded, normal sections only on their first pass.
-			if (!saveManager.IsSectionPassed(lectureID, sectionID, currentCurriculumType) && !_isChallenge || _isChallenge)
+			if (!saveManager.IsSectionPassed(lectureID, sectionID, currentCurriculumType) && !isChallenge || isChallenge)
 			{
-				Debug.Log("_isChallenge " + _isChallenge);
+				Debug.Log("_isChallenge " + isChallenge);
 				unlocked = true;
 				saveManager.SetSectionPassed(lectureID, sectionID, _percentage, (int)_grade, _correctAnswers, currentCurriculumType, _medal);
 
 				// Unlocks by array position here while lookups use IDs; a normal pass unlocks the
 				// following section when one exists.
-				if (curriculum.Lectures[currentPageLectures].Sections.Length > currentSection + 1 && !_isChallenge)
+				if (curriculum.Lectures[currentPageLectures].Sections.Length > currentSection + 1 && !isChallenge)
 				{
 					saveManager.UnlockSection(currentPageLectures, currentSection + 1, currentCurriculumType);
 				}
@@ -215,7 +215,7 @@ namespace SchoolProject
 				// Fires when the section after this one is the lecture's last, its challenge, e.g. 5
 				// sections and currentSection 3 gives 5 - 1 == 3 + 1, so passing the last normal
 				// section opens the next lecture's first section.
-				if (curriculum.Lectures[currentPageLectures].Sections.Length - 1 == currentSection + 1 && !_isChallenge)
+				if (curriculum.Lectures[currentPageLectures].Sections.Length - 1 == currentSection + 1 && !isChallenge)
 				{
 					saveManager.UnlockSection(currentPageLectures + 1, 0, currentCurriculumType);
 				}
@@ -227,7 +227,7 @@ namespace SchoolProject
 
 			// Checked after SetSectionPassed so the pass just recorded counts toward the lecture
 			// being passed.
-			if (saveManager.IsLecturePassed(lectureID, currentCurriculumType) && !_isChallenge)
+			if (saveManager.IsLecturePassed(lectureID, currentCurriculumType) && !isChallenge)
 			{
 				Debug.Log("_lectureID " + lectureID + " currentCurriculumType " + currentCurriculumType);
 				if (curriculum.Lectures.Length > currentPageLectures + 1)

@@ -25,13 +25,13 @@ public class RandomFunctionScript : MonoBehaviour
     /// <summary>
     /// Setups the script. Fade speed and move speed is random
     /// </summary>
-    public void Initialize(float FadeSpeed, float MoveSpeed, BackgroundFunctionsManager _backgroundFunctionsManager)
+    public void Initialize(float _fadeSpeed, float _moveSpeed, BackgroundFunctionsManager _backgroundFunctionsManager)
     {
         isSet = true;
         IsMainMenu = true;
         backgroundFunctionsManager = _backgroundFunctionsManager;
-        fadeSpeed = RandomizeSpeed(FadeSpeed);
-        moveSpeed = RandomizeSpeed(MoveSpeed);
+        fadeSpeed = RandomizeSpeed(_fadeSpeed);
+        moveSpeed = RandomizeSpeed(_moveSpeed);
         cg = GetComponent<CanvasGroup>();
         SetFadeStartAlpha();
         SetMoveSide();

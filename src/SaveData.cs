@@ -11,7 +11,7 @@ namespace SchoolProject
 
         public abstract string GetDictionaryID();
         public abstract bool IsPassed();
-        public abstract void Pass(int _int1, int _int2);
+        public abstract void Pass(int _value, int _grade);
         public virtual float GetGPA() { return 0f; }
         public virtual void Pass(PassMedal _passMedal, int _grade, int _answers) { }
         public virtual PassMedal GetMedal() { return PassMedal.NotPassed; }

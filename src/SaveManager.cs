@@ -163,14 +163,13 @@ namespace SchoolProject
             int count = timeScriptableList.Count;
             for (int i = 0; i < count; i++)
             {
-                int prcice = timeScriptableList[i].SingleTimeUnitPrice;
-                float adTime = timeScriptableList[i].AddTime;
-                int levelAA = timeScriptableList[i].UpgradeLevelAnswers;
-                int levelAM = timeScriptableList[i].UpgradeLevelMedals;
-                int levelI = timeScriptableList[i].Level;
+                int price = timeScriptableList[i].SingleTimeUnitPrice;
+                float addTime = timeScriptableList[i].AddTime;
+                int upgradeAnswers = timeScriptableList[i].UpgradeLevelAnswers;
+                int upgradeMedals = timeScriptableList[i].UpgradeLevelMedals;
+                int level = timeScriptableList[i].Level;
                 PassMedal passMedal = timeScriptableList[i].PassMedal;
-                TimeLevel tl = new TimeLevel(prcice, adTime, levelAA, levelAM, levelI, passMedal);
-                levels.Add(tl);
+                levels.Add(new TimeLevel(price, addTime, upgradeAnswers, upgradeMedals, level, passMedal));
             }
             timeData = new TimeData(levels);
         }
@@ -306,8 +305,7 @@ namespace SchoolProject
                     string json = null;
                     try
                     {
-                        byte[] hi = Convert.FromBase64String(x.Value.text);
-                        json = Encoding.UTF8.GetString(hi);
+                        json = Encoding.UTF8.GetString(Convert.FromBase64String(x.Value.text));
                         json = json.Substring(1, json.Length - 2);
                     }
                     catch (Exception _exception)
@@ -535,12 +533,11 @@ namespace SchoolProject
             string dictionaryID = _curriculumType + "-" + _lectureID + "-" + _sectionID;
             if (sectionDictionary.ContainsKey(dictionaryID))
             {
-                Section section = (Section)sectionDictionary[dictionaryID];
                 // The lecture lookup below assumes the lecture key exists whenever the section key
                 // does. If it is missing, the indexer throws.
                 sectionDictionary[dictionaryID].Pass(_medal, _grade, _correctAnswers);
-                string dictionaryID2 = _curriculumType + "-" + _lectureID;
-                lectureDictionary[dictionaryID2].Pass(_sectionID, _grade);
+                string lectureDictionaryID = _curriculumType + "-" + _lectureID;
+                lectureDictionary[lectureDictionaryID].Pass(_sectionID, _grade);
                 // Answers and medals are added to the bank on every pass, including replays. The
                 // bank is not saved here.
                 bank.AddToBank(_correctAnswers, _medal);

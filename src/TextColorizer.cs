@@ -40,7 +40,7 @@ namespace SchoolProject
     private void OnThemeChange (object _sender, ThemeArgs _args)
     {
       // The first matching theme ID wins; an unknown ID leaves the colour unchanged.
-      for (int i = themeColor.Length, index = 0; index < i; ++index)
+      for (int count = themeColor.Length, index = 0; index < count; ++index)
       {
         if (themeColor[index].ThemeID == _args.ThemeID)
         {
@@ -52,7 +52,7 @@ namespace SchoolProject
 
     public void ChangeTheme (string _themeID)
     {
-      for (int i = themeColor.Length, index = 0; index < i; ++index)
+      for (int count = themeColor.Length, index = 0; index < count; ++index)
       {
         if (themeColor[index].ThemeID == _themeID)
         {

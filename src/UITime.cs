@@ -64,8 +64,8 @@ namespace SchoolProject
         {
             // Prices are read before the purchase, because BuyUpgrade moves timeData to the next
             // level and the prices change with it.
-            int A = timeData.GetCurrentLevelUpgradePriceAnswers();
-            int M = timeData.GetCurrentLevelUpgradePriceMedals();
+            int priceAnswers = timeData.GetCurrentLevelUpgradePriceAnswers();
+            int priceMedals = timeData.GetCurrentLevelUpgradePriceMedals();
 
             Debug.Log("_passMedal " + _passMedal);
             if (timeData.BuyUpgrade(saveManager.BankGetPoints(), saveManager.BankGetMedals(_passMedal)))
@@ -89,7 +89,7 @@ namespace SchoolProject
                 timeData.Save();
 
                 //INSTANTLY save the new bank amount in case of game close
-                saveManager.BuyTime(A, M, _passMedal);
+                saveManager.BuyTime(priceAnswers, priceMedals, _passMedal);
                 saveManager.SaveBank();
             }
         }
@@ -97,7 +97,7 @@ namespace SchoolProject
         public void BuyTime()
         {
             // Price captured before BuyTime in case the purchase changes it.
-            int A = timeData.GetSingleUnitTimeAnswersPrice();
+            int price = timeData.GetSingleUnitTimeAnswersPrice();
 
             if (timeData.BuyTime(saveManager.BankGetPoints()))
             {
@@ -107,7 +107,7 @@ namespace SchoolProject
                 timeData.Save();
 
                 //INSTANTLY save the new bank amount in case of game close
-                saveManager.BuyTime(A);
+                saveManager.BuyTime(price);
                 saveManager.SaveBank();
             }
         }

@@ -20,32 +20,31 @@ namespace CustomUtilities
         {
             // This creates any missing directories, and writes the item when the file does not
             // exist yet, before the actual save overwrites it.
-            string jsons = GetCleanPath<T>(_basePath, _itemPath, _item);
-            if (jsons == string.Empty)
+            string path = GetCleanPath<T>(_basePath, _itemPath, _item);
+            if (path == string.Empty)
             {
                 return false;
             }
-            CreateSave(jsons, _item);
+            CreateSave(path, _item);
             return true;
         }
         private static void CreateSave<T>(string _basePath, T _item)
         {
             string json = "a" + JsonUtility.ToJson(_item, true) + "a";
 
-            byte[] hj = System.Text.Encoding.UTF8.GetBytes(json);
-            json = Convert.ToBase64String(hj);
+            json = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json));
 
             // WriteAllText replaces the whole file, so the last save wins.
             File.WriteAllText(_basePath, json);
         }
-        public static WWW LoadData<T>(string url, T item)
+        public static WWW LoadData<T>(string _itemPath, T _item)
         {
             // This path is resolved through GetCleanPath, which creates a default file on first
             // run so the WWW request below always has something to read.
-            string cleanPath = GetCleanPath(Application.persistentDataPath, url, item);
+            string cleanPath = GetCleanPath(Application.persistentDataPath, _itemPath, _item);
             if (cleanPath == string.Empty)
             {
-                CreateSave(cleanPath, item);
+                CreateSave(cleanPath, _item);
             }
             cleanPath = prefixFile + cleanPath;
             return new WWW(cleanPath);
@@ -126,8 +125,7 @@ namespace CustomUtilities
                     {
                         string json = "a" + JsonUtility.ToJson(_item, true) + "a";
 
-                        byte[] hj = System.Text.Encoding.UTF8.GetBytes(json);
-                        json = Convert.ToBase64String(hj);
+                        json = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(json));
 
                         File.WriteAllText(_basePath, json);
                     }

@@ -62,7 +62,7 @@ namespace SchoolProject.Math
         "I",
       };
 
-      string[] strArr =
+      string[] romanSymbols =
       {
         "I",
         "IV",
@@ -90,7 +90,7 @@ namespace SchoolProject.Math
         charNumber *= multiply;
         index++;
 
-        if (index > strArr.Length - 1)
+        if (index > romanSymbols.Length - 1)
         {
           index = 0;
         }
@@ -100,7 +100,7 @@ namespace SchoolProject.Math
           multiply = 2;
           int subtraction = charNumber - charNumber / 5;
           numbersToSubtract.Add (subtraction);
-          numbersInRomanNumeratorCharacters.Add (strArr[index]);
+          numbersInRomanNumeratorCharacters.Add (romanSymbols[index]);
         }
         else
         {
@@ -108,18 +108,18 @@ namespace SchoolProject.Math
           // Looks back three entries to the lower power of ten, e.g. 10 − 1 gives 9 for IX.
           int subtraction = charNumber - numbersToSubtract[numbersToSubtract.Count - 1 - 2];
           numbersToSubtract.Add (subtraction);
-          numbersInRomanNumeratorCharacters.Add (strArr[index]);
+          numbersInRomanNumeratorCharacters.Add (romanSymbols[index]);
         }
 
         index++;
 
-        if (index > strArr.Length - 1)
+        if (index > romanSymbols.Length - 1)
         {
           index = 0;
         }
 
         numbersToSubtract.Add (charNumber);
-        numbersInRomanNumeratorCharacters.Add (strArr[index]);
+        numbersInRomanNumeratorCharacters.Add (romanSymbols[index]);
       }
 
       // Reversed so the greedy loop below tries the largest values first.
@@ -193,8 +193,6 @@ namespace SchoolProject.Math
 
     private static void ConvertMeasurement (Number _number, int _unitMeasure, int _convertToMeasure, int _listIndex)
     {
-      int count = measurementUnits[_listIndex].Count;
-
       // Going to a larger unit divides, e.g. cm to m multiplies the denominator by 100; going
       // smaller multiplies the numerator.
       if (_unitMeasure > _convertToMeasure)

@@ -279,25 +279,25 @@ namespace SchoolProject.Math
     /// </summary>
     private static int GreatestCommonDivisor (int _greatestCommonDivisor, int _numerator, int _denominator)
     {
-      int num1 = _numerator;
-      int num2 = _denominator;
-      int num = 0;
+      int dividend = _numerator;
+      int divisor = _denominator;
+      int remainder = 0;
 
       // The second argument must not be zero, or the modulo throws.
-      if (num1 % num2 == 0)
+      if (dividend % divisor == 0)
       {
-        _greatestCommonDivisor = num2;
+        _greatestCommonDivisor = divisor;
       }
       else
       {
-        while (num1 % num2 != 0)
+        while (dividend % divisor != 0)
         {
-          num = num1 % num2;
-          num1 = num2;
-          num2 = num;
+          remainder = dividend % divisor;
+          dividend = divisor;
+          divisor = remainder;
         }
 
-        _greatestCommonDivisor = num;
+        _greatestCommonDivisor = remainder;
       }
 
       if (_numerator % _greatestCommonDivisor != 0)
